@@ -495,6 +495,8 @@ public class autodrome : MonoBehaviour {
 		}
 	}
 	public void sound_show(){
+		m_sound_label.text = sys.app.m_sound > 0 ? "ON" : "OFF";
+		AudioListener.volume = sys.app.m_sound;
 	}
 	public void sound_game(){
 		if(sys.app.m_sound > 0)sys.app.m_sound = 0;

@@ -111,6 +111,7 @@ public class moto_show : MonoBehaviour
 
     public AudioSource m_sound;
     public GameObject m_single_dialog;
+    public GameObject m_double_dialog;
     public GameObject m_qiyou_dialog;
     public GameObject m_libao;
     public UISprite m_moto_level;
@@ -189,6 +190,7 @@ public class moto_show : MonoBehaviour
         }
         sys.app.m_review_num++;
         m_player_id.text = "userID:" + sys.app.m_player_id;
+        m_player_name.text = sys.app.m_player_id;
         show_one();
         if (autodrome.JumpToSelect && !autodrome.JumpToSelect_JustOne)
         {
@@ -941,6 +943,17 @@ public class moto_show : MonoBehaviour
                 m_single_dialog.transform.FindChild("des").gameObject.GetComponent<UILabel>().text = (string)message_t.m_string[0];
                 sys.app.m_message.RemoveAt(i);
             }
+            else if (message_t.m_type == "double_dialog")
+            {
+                m_double_dialog.SetActive(true);
+                m_double_dialog.transform.FindChild("des").gameObject.GetComponent<UILabel>().text = (string)message_t.m_string[0];
+                sys.app.m_message.RemoveAt(i);
+            }
+            else if (message_t.m_type == "show_shop")
+            {
+                m_shop.SetActive(true);
+                sys.app.m_message.RemoveAt(i);
+            }
             else if (message_t.m_type == "show_wait")
             {
                 m_wait.SetActive(true);
@@ -1103,7 +1116,7 @@ public class moto_show : MonoBehaviour
         else if (m_start_time > 0)
         {
             m_start_time -= Time.deltaTime;
-            if (m_start_time < 0)
+            if (m_start_time <= 0)
             {
                 Application.LoadLevel("loading");
             }
