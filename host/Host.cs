@@ -77,7 +77,9 @@ public static class Host
                 Console.WriteLine((label.transform.parent ? label.transform.parent.name + "/" : "") + label.name + ": " + label.text.Replace("\n", " "));
         foreach (string name in names)
         {
-            GameObject g = World.Find(name);
+            string[] path = name.Split('/');
+            GameObject g = World.Find(path[0]);
+            if (g != null && path.Length > 1) g = g.transform.FindChild(path[1]) ? g.transform.FindChild(path[1]).gameObject : null;
             if (g == null) { Console.WriteLine(name + ": none"); continue; }
             string line = name + ": active=" + g.activeInHierarchy;
             UILabel label = g.GetComponent<UILabel>();
@@ -282,6 +284,6 @@ public static class Host
         foreach (string item in new[] { "item_missile", "item_boom", "item_speedup", "item_wenhao", "firexplosion" })
             World.Prefab("unit/" + item, Make(item, null));
         World.Prefab("unit/use_boom", Box("use_boom", typeof(boom_trigger), new Vector3(), new Vector3(3, 3, 3)));
-        World.Prefab("unit/missile", Box("missile", typeof(item_missile), new Vector3(), new Vector3(4, 4, 4)));
+        World.Prefab("unit/missile", Box("missile", typeof(item_missile), new Vector3(), new Vector3(6, 6, 6)));
     }
 }

@@ -158,6 +158,7 @@ namespace UnityEngine
         }
         public static void ShowLeaderboardUI()
         {
+            Debug.Log("leaderboard shown");
             foreach (KeyValuePair<string, long> pair in board) Debug.Log("leaderboard " + pair.Key + ": " + pair.Value);
         }
     }
