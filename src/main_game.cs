@@ -230,7 +230,25 @@ public class main_game : MonoBehaviour
             m_mass++;
             m_time += 300;
         }
+        //计费结果 (上一帧发出的计费)
         int i = 0;
+        while (i < m_charges.Count)
+        {
+            int id = (int)m_charges[i];
+            int result = PaymentSDK.getInstance.getResult(id);
+            if (result == PaymentResultCode.PAYMENT_NORESULT)
+            {
+                i++;
+                continue;
+            }
+            if (result == PaymentResultCode.PAYMENT_SUCCESS)
+            {
+                send("unlock", id);
+            }
+            send("hide_wait", id);
+            m_charges.RemoveAt(i);
+        }
+        i = 0;
         while (i < m_message.Count)
         {
             s_message message = m_message[i] as s_message;
@@ -253,24 +271,6 @@ public class main_game : MonoBehaviour
             {
                 i++;
             }
-        }
-        //计费结果
-        i = 0;
-        while (i < m_charges.Count)
-        {
-            int id = (int)m_charges[i];
-            int result = PaymentSDK.getInstance.getResult(id);
-            if (result == PaymentResultCode.PAYMENT_NORESULT)
-            {
-                i++;
-                continue;
-            }
-            if (result == PaymentResultCode.PAYMENT_SUCCESS)
-            {
-                send("unlock", id);
-            }
-            send("hide_wait", id);
-            m_charges.RemoveAt(i);
         }
     }
 

@@ -12,6 +12,7 @@ public class JobTests
         Start();
         Frames(2);
         Assert.Equal("login", Application.loadedLevelName);
+        Assert.Single(Object.FindObjectsOfType(typeof(main_game)));
         Assert.Equal(8, App.m_t_moto.Count);
         Assert.Equal(1, (int)App.m_moto[0]);
         Assert.Contains("ad: interstitial gamestart", Output.ToString());
@@ -130,6 +131,7 @@ public class JobTests
         Click("moto_show", "click_return");
         Frames(2);
         Assert.Equal("login", Application.loadedLevelName);
+        Assert.Single(Object.FindObjectsOfType(typeof(main_game)));
     }
 
     [Fact]
@@ -232,9 +234,11 @@ public class JobTests
         Garage();
         Click("moto_show", "show_shop");
         Assert.True(Active("m_shop"));
-        Click("m_shop", "item_2");
+        Run("click m_shop item_2", "frames 1");
+        Assert.True(Active("m_wait") && !Active("m_shop"));
         Assert.Contains("payment: charge 15 unpaid", Output.ToString());
-        Assert.False(Active("m_wait") || Active("m_shop"));
+        Frames(1);
+        Assert.False(Active("m_wait"));
         Click("moto_show", "show_shop");
         Click("m_shop", "free");
         Assert.Contains("ad: interstitial gamegift", Output.ToString());
@@ -337,6 +341,7 @@ public class JobTests
         Frames(300);
         Click("autodrome", "buy_missile");
         Assert.Equal("2", Text("m_buy_missile/Label"));
+        Assert.True(Bike(0).m_speed > 10);
         bool hit = false;
         for (int i = 0; i < 150 && !hit; i++)
         {
