@@ -53,6 +53,9 @@ public static class Host
             case "key":
                 Input.Press(Enum.Parse<KeyCode>(w[1]));
                 break;
+            case "type":
+                World.Find(w[1]).GetComponent<UILabel>().text = string.Join(" ", w.Skip(2));
+                break;
             case "tilt":
                 Input.acceleration = new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), 0, 0);
                 break;
@@ -90,7 +93,8 @@ public static class Host
             if (sprite) line += " sprite=" + sprite.spriteName + " fill=" + sprite.fillAmount.ToString("0.00") + " alpha=" + sprite.alpha.ToString("0.00");
             if (panel) line += " alpha=" + panel.alpha.ToString("0.00");
             if (check) line += " checked=" + check.isChecked;
-            Console.WriteLine(line + " at " + g.transform.position + " angles " + g.transform.localEulerAngles);
+            if (!label && !sprite && !panel && !check) line += " at " + g.transform.position + " angles " + g.transform.localEulerAngles;
+            Console.WriteLine(line);
         }
     }
 
