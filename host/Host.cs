@@ -3,7 +3,6 @@
 // up, runs frames of 0.05 s and feeds the player's input, from commands on standard input.
 // Every decision stays in the game's scripts.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;

@@ -28,7 +28,7 @@ namespace UnityEngine
         }
     }
 
-    public enum WrapMode { Default, Once, Loop, ClampForever }
+    public enum WrapMode { Default, ClampForever }
 
     public class AnimationState
     {

@@ -21,7 +21,7 @@ namespace UnityEngine
         }
     }
 
-    public enum CollisionFlags { None = 0, Sides = 1, CollidedSides = 1 }
+    public enum CollisionFlags { None = 0, CollidedSides = 1 }
 
     public class CharacterController : Collider
     {

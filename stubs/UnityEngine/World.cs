@@ -32,6 +32,7 @@ namespace UnityEngine
             Application.persistentDataPath = dataPath;
             Application.platform = RuntimePlatform.Android;
             PlayerPrefs.values = null;
+            AudioListener.volume = 1;
             Input.Reset();
         }
 

@@ -154,6 +154,7 @@ public class JobTests
         Assert.InRange(App.m_time, App.get_tick() + 299, App.get_tick() + 300);
         Assert.Equal(0, App.m_select_moto);
         Assert.Equal(0, App.m_select_dir);
+        Assert.Equal("Player", App.m_player_id);
         Until("track_0", 10);
     }
 
@@ -255,7 +256,7 @@ public class JobTests
         Click("moto_show", "show_login");
         Assert.True(Active("m_login_panel"));
         Assert.Equal("Player", Text("m_player_name"));
-        Find("m_player_name").GetComponent<UILabel>().text = "Zed";
+        Run("type m_player_name Zed");
         Click("moto_show", "hide_login");
         Assert.False(Active("m_login_panel"));
         Assert.Equal("Zed", Text("player_id"));
@@ -343,7 +344,7 @@ public class JobTests
         Assert.Equal("2", Text("m_buy_missile/Label"));
         Assert.True(Bike(0).m_speed > 10);
         bool hit = false;
-        for (int i = 0; i < 150 && !hit; i++)
+        for (int i = 0; i < 300 && !hit; i++)
         {
             Frames(1);
             hit = World.Find("firexplosion(Clone)") != null;

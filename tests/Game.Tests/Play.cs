@@ -19,7 +19,6 @@ static class Play
         Output = new StringWriter();
         Console.SetOut(Output);
         autodrome.JumpToSelect = false;
-        AudioListener.volume = 1;
         Host.Start(Data, platform);
     }
 
