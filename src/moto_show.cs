@@ -230,7 +230,8 @@ public class moto_show : MonoBehaviour
         hide_uplevel();
         m_message.m_type = "moto_send";
         m_message.m_ints.Clear();
-        m_message.m_ints.Add(11+sys.app.m_select_moto);
+        m_uplevel_moto = sys.app.m_select_moto;
+        m_message.m_ints.Add(12);
         sys.app.m_message.Add(m_message); 
         m_moto_id = 110;
     }
@@ -354,7 +355,10 @@ public class moto_show : MonoBehaviour
                 }
                 if (sys.app.m_select_moto == 7)
                 {
-                    PaymentSDK.getInstance.doCharge(5);
+                    s_message message = new s_message();
+                    message.m_type = "moto_send";
+                    message.m_ints.Add(3);
+                    sys.app.m_message.Add(message);
 
 
                 }
@@ -447,6 +451,7 @@ public class moto_show : MonoBehaviour
         m_select_map.SetActive(false);
         m_select_net.SetActive(false);
         m_buy_and_start.SetActive(true);
+        m_moto_level.gameObject.SetActive(true);
     }
     void show_directer()
     {

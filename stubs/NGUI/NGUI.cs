@@ -1,6 +1,6 @@
 // Stand-in for the NGUI interface kit (global namespace, as NGUI has it): widgets, labels,
 // sprites, panels, check boxes, spring panels and NGUITools, holding only the values the game's
-// scripts set and read. Nothing is drawn; the host prints them.
+// scripts set and read (a spring panel also moves its object). Nothing is drawn; the host prints them.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -44,6 +44,9 @@ public class UICheckbox : MonoBehaviour
 public class SpringPanel : MonoBehaviour
 {
     public Vector3 target;
+
+    /// <summary>Moves its object to target at once, where NGUI springs there.</summary>
+    void Update() { transform.localPosition = target; }
 }
 
 public static class NGUITools

@@ -42,6 +42,11 @@ public class JobTests
         Click("select_moto_6", "select_click");
         Assert.Equal(1, (int)App.m_moto[6]);
         Assert.False(Active("m_lock"));
+        App.m_moto[6] = 3;
+        Click("moto_show", "show_directer");
+        Click("moto_show", "show_moto");
+        Assert.True(Active("m_moto_level"));
+        Assert.Equal(0.4f, Sprite("m_moto_level").fillAmount, 3);
     }
 
     [Fact]
@@ -67,6 +72,9 @@ public class JobTests
         Assert.Contains("payment: charge 0 unpaid", Output.ToString());
         Assert.Equal(0, (int)App.m_moto[3]);
         Assert.False(Active("m_wait"));
+        Click("select_moto_7", "select_click");
+        Paid("moto_show", "buy", 3);
+        Assert.Equal(1, (int)App.m_moto[7]);
     }
 
     [Fact]
@@ -83,11 +91,12 @@ public class JobTests
         App.m_gold = 100;
         Click("moto_show", "uplevel_one");
         Assert.StartsWith("Game coins not enough", Text("m_single_dialog/des"));
-        App.m_moto[0] = 6;
+        App.m_moto[1] = 1;
+        Click("select_moto_1", "select_click");
+        Paid("moto_show", "uplevel_full", 12);
+        Assert.Equal(new object[] { 2, 6 }, new[] { App.m_moto[0], App.m_moto[1] });
         Click("moto_show", "show_uplevel");
         Assert.False(Active("m_levelup_dialog"));
-        Click("moto_show", "uplevel_full");
-        Assert.Contains("payment: charge 11 unpaid", Output.ToString());
     }
 
     [Fact]
@@ -125,7 +134,9 @@ public class JobTests
         Assert.True(Active("map_1/lock") && !Active("map_0/lock"));
         Click("map_1", "select_click");
         Assert.Equal(new[] { "400", "200", "133" }, new[] { 0, 1, 2 }.Select(i => Text("map_reward_" + i)));
-        Assert.Equal(-280, Find("scroll").GetComponent<SpringPanel>().target.x);
+        Run("touch 5", "frames 2");
+        Assert.Equal(1, App.m_select_map);
+        Assert.Equal("400", Text("map_reward_0"));
         Click("moto_show", "click_return");
         Assert.True(Active("m_select_moto"));
         Click("moto_show", "click_return");

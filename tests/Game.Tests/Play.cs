@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using com.joymeng.PaymentSdkV2;
 using UnityEngine;
 using Xunit;
 
@@ -45,6 +46,15 @@ static class Play
         Click("moto_show", "start_game");
         Frames(8);
         Assert.Equal("track_0", Application.loadedLevelName);
+    }
+
+    /// <summary>A paid answer, set here in test code only: the kit stand-in itself always answers unpaid.</summary>
+    public static void Paid(string target, string method, int id)
+    {
+        Run("click " + target + " " + method, "frames 1");
+        Assert.Equal(PaymentResultCode.PAYMENT_FAILED, PaymentSDK.getInstance.getResult(id));
+        PaymentJoy.results[id] = PaymentResultCode.PAYMENT_SUCCESS;
+        Frames(2);
     }
 
     /// <summary>Frames until the scene changes, at most n.</summary>

@@ -200,15 +200,6 @@ public class RuleTests
         Assert.Equal("10:00", App.get_time_text(600));
     }
 
-    // A paid answer, set here in test code only: the kit stand-in itself always answers unpaid.
-    static void Paid(string target, string method, int id)
-    {
-        Run("click " + target + " " + method, "frames 1");
-        Assert.Equal(PaymentResultCode.PAYMENT_FAILED, PaymentSDK.getInstance.getResult(id));
-        PaymentJoy.results[id] = PaymentResultCode.PAYMENT_SUCCESS;
-        Frames(2);
-    }
-
     [Fact]
     public void A_paid_result_unlocks_bikes_riders_fuel_packs_tracks_and_race_items()
     {
