@@ -264,7 +264,8 @@ public static class Host
 
     static void Prefabs()
     {
-        GameObject moto_out = Make("moto_out", null, typeof(moto), typeof(CharacterController));
+        GameObject moto_out = Box("moto_out", typeof(moto), new Vector3(), new Vector3(1, 4, 2));
+        moto_out.AddComponent(typeof(CharacterController));
         moto_out.layer = LayerMask.NameToLayer("moto");
         Make("moto_bady", moto_out);
         foreach (string audio in new[] { "m_audio_moto_0", "m_audio_moto_1", "m_audio_moto_2", "m_audio_upspeed", "m_audio_release" })
@@ -284,8 +285,14 @@ public static class Host
         World.Prefab("ui/player_name", name);
         World.Prefab("ui/player_point", Make("player_point", null, typeof(UISprite)));
         World.Prefab("ui/npc_point", Make("npc_point", null, typeof(UISprite)));
-        foreach (string item in new[] { "item_missile", "item_boom", "item_speedup", "item_wenhao", "firexplosion" })
-            World.Prefab("unit/" + item, Make(item, null));
+        string[] items = { "item_wenhao", "item_missile", "item_boom", "item_speedup" };
+        for (int i = 0; i < items.Length; i++)
+        {
+            GameObject pickup = Box(items[i], typeof(item_trigger), new Vector3(), new Vector3(4, 10, 4));
+            pickup.GetComponent<item_trigger>().m_item_id = i;
+            World.Prefab("unit/" + items[i], pickup);
+        }
+        World.Prefab("unit/firexplosion", Make("firexplosion", null));
         World.Prefab("unit/use_boom", Box("use_boom", typeof(boom_trigger), new Vector3(), new Vector3(3, 3, 3)));
         World.Prefab("unit/missile", Box("missile", typeof(item_missile), new Vector3(), new Vector3(6, 6, 6)));
     }

@@ -19,6 +19,9 @@ public class item_missile : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
+		if(autodrome.GetInstance().pause_panel.gameObject.activeSelf || autodrome.GetInstance().m_item_shop.gameObject.activeSelf || autodrome.GetInstance().AddCoin_OBJ.gameObject.activeSelf){
+			return;
+		}
 		ArrayList points = autodrome.GetInstance().m_points;
 		Vector3 target = ((GameObject)points[(m_point_id + 1) % points.Count]).transform.position;
 		Vector3 move = target - transform.position;

@@ -333,35 +333,63 @@ public class JobTests
         Assert.Equal(1, Bike(0).m_dir);
         Click("autodrome", "controller_release");
         Assert.Equal(0, Bike(0).m_dir);
-        Assert.True(Bike(3).m_speed > 20);
+        moto npc = Enumerable.Range(1, 5).Select(Bike).OrderBy(b => b.m_speed).Last();
+        Assert.True(Bike(0).m_speed > 20 && npc.m_speed > 0);
+        Click("autodrome", "pause_game");
+        npc.transform.position = Find("player0").transform.position;
+        Frames(1);
+        Assert.Equal(new[] { 0f, 0f }, new[] { Bike(0).m_speed, npc.m_speed });
+        Assert.Contains("摩托碰撞", Output.ToString());
+    }
+
+    // What the bike's item left behind: a missile or its explosion, a bomb, or the boost.
+    static bool Used(moto bike, int item)
+    {
+        return item == 3 ? bike.m_add_speed_time > 0 : World.Find(item == 1 ? "missile(Clone)" : "use_boom(Clone)") || World.Find("firexplosion(Clone)");
     }
 
     [Fact]
-    public void J16_items_come_from_stock_and_stop_the_bikes_they_hit()
+    public void J16_items_are_picked_up_or_come_from_stock_and_stop_the_bikes_they_hit()
     {
         Race();
-        Frames(100);
-        Bike(3).m_item_id = 2;
-        Bike(3).m_release_time = -1;
-        Frames(1);
-        Assert.Equal(0, Bike(3).m_item_id);
-        Assert.True(World.Find("use_boom(Clone)") != null || World.Find("firexplosion(Clone)") != null);
+        moto npc = null;
+        for (int i = 0; i < 600 && npc == null; i++)
+        {
+            Frames(1);
+            npc = Enumerable.Range(1, 5).Select(Bike).FirstOrDefault(b => b.m_item_id > 0);
+        }
+        int item = 0;
+        for (int i = 0; i < 220 && npc.m_item_id > 0; i++)
+        {
+            item = npc.m_item_id;
+            Frames(1);
+        }
+        Assert.True(npc.m_release_time < 0 && Used(npc, item));
+
+        item_trigger pickup = (item_trigger)Object.FindObjectOfType(typeof(item_trigger));
+        Bike(0).m_speed = 0;
+        Find("player0").transform.position = pickup.transform.position;
+        Frames(2);
+        item = Bike(0).m_item_id;
+        Assert.False(pickup);
+        Assert.Equal(pickup.m_item_id == 0 ? item : pickup.m_item_id, item);
+        Assert.True(Active(new[] { "", "m_release_missile", "m_release_boom", "m_release_upspeed" }[item]));
+        Run("click autodrome release_item");
+        Assert.True(Bike(0).m_item_id == 0 && Used(Bike(0), item));
+
         Click("autodrome", "buy_upspeed");
         Assert.InRange(Bike(0).m_add_speed_time, 1.8f, 2);
         Assert.Equal(2, App.m_item_2);
 
         Frames(300);
-        Click("autodrome", "buy_missile");
+        Run("click autodrome buy_missile");
         Assert.Equal("2", Text("m_buy_missile/Label"));
+        item_missile mine = Object.FindObjectsOfType(typeof(item_missile)).Cast<item_missile>().Single(m => m.m_player_id == 0);
+        Frames(2);
         Assert.True(Bike(0).m_speed > 10);
-        bool hit = false;
-        for (int i = 0; i < 300 && !hit; i++)
-        {
-            Frames(1);
-            hit = World.Find("firexplosion(Clone)") != null;
-        }
-        Assert.True(hit);
-        Assert.Null(World.Find("missile(Clone)"));
+        for (int i = 0; i < 300 && mine; i++) Frames(1);
+        Assert.False(mine);
+        Assert.NotNull(World.Find("firexplosion(Clone)"));
         App.m_item_0 = 0;
         Click("autodrome", "buy_bomb");
         Assert.True(Active("m_item_shop"));
@@ -371,12 +399,15 @@ public class JobTests
     public void J17_pause_resume_restart_menu_and_sound()
     {
         Race();
-        Frames(100);
-        Click("autodrome", "pause_game");
+        Frames(160);
+        Bike(0).m_item_id = 1;
+        Run("click autodrome release_item", "click autodrome pause_game", "frames 2");
         Assert.True(Active("pause_panel") && !Active("main_panel"));
         string time = Text("m_time_label");
+        Vector3 missile = World.Find("missile(Clone)").transform.position;
         Frames(10);
         Assert.Equal(time, Text("m_time_label"));
+        Assert.Equal(missile, World.Find("missile(Clone)").transform.position);
         Click("autodrome", "return_game");
         Run("key Escape", "frames 2");
         Assert.True(Active("pause_panel"));
