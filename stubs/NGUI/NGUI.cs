@@ -1,6 +1,7 @@
 // Stand-in for the NGUI interface kit (global namespace, as NGUI has it): widgets, labels,
 // sprites, panels, check boxes, spring panels and NGUITools, holding only the values the game's
-// scripts set and read (a spring panel also moves its object). Nothing is drawn; the host prints them.
+// scripts set and read; a spring panel also moves its object. Nothing is drawn; the host prints
+// them.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
