@@ -1,5 +1,5 @@
 /*
- * On trigger entry, sets the entering object's moto boost timer to 2; objects without moto throw.
+ * On trigger entry, sets the entering object's moto boost timer to 2; objects without moto are passed over.
  */
 using UnityEngine;
 
@@ -17,6 +17,7 @@ public class add_speed_trigger : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
+		if (other.gameObject.GetComponent<moto>() == null) return;
 		other.gameObject.GetComponent<moto>().m_add_speed_time = 2;
     }
 }

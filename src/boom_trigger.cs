@@ -2,6 +2,7 @@ using UnityEngine;
 public class boom_trigger : MonoBehaviour {
 	public int m_player_id = 100;
 	void OnTriggerEnter(Collider other) {
+		if(other.gameObject.GetComponent<moto>() == null) return;
 		if(m_player_id == other.gameObject.GetComponent<moto>().m_player_id){
 			m_player_id = 100;
 			return;

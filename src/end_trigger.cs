@@ -1,6 +1,7 @@
 using UnityEngine;
 public class end_trigger : MonoBehaviour {
 	void OnTriggerEnter(Collider other) {
+		if(other.gameObject.GetComponent<moto>() == null) return;
 		other.gameObject.GetComponent<moto>().arrive();
 	}
 	// Use this for initialization

@@ -3,6 +3,7 @@ using UnityEngine;
 public class item_trigger : MonoBehaviour {
 	public int m_item_id;
 	void OnTriggerEnter(Collider other) {
+		if(other.gameObject.GetComponent<moto>() == null) return;
 		other.gameObject.GetComponent<moto>().m_item_id = m_item_id == 0 ? UnityEngine.Random.Range(1,4) : m_item_id;
 		Destroy(this.gameObject);
 	}

@@ -287,18 +287,19 @@ public class moto : MonoBehaviour {
         pos_15_n.x = Mathf.Sin(0.0174444444f * (path_angle + 90 ));
         pos_15_n.z = Mathf.Cos(0.0174444444f * (path_angle + 90 ));
         //摩托车距路的两侧距离
+        float dis_15 = 100, dis_15_n = 100;
         if (Physics.Raycast (transform.position+new Vector3(0,2,0), pos_15, out hit )==true)
         {
             if ((hit.transform.gameObject.layer == m_road_layer))
             {
-                pos_15.z = hit.distance;
+                dis_15 = hit.distance;
             }
         }
         if (Physics.Raycast (transform.position+new Vector3(0,2,0), pos_15_n, out hit )==true)
         {
             if ((hit.transform.gameObject.layer == m_road_layer))
             {
-                pos_15_n.z = hit.distance;
+                dis_15_n = hit.distance;
             }
         }
         float rot_hudu  = path_angle - transform.localEulerAngles.y;
@@ -353,7 +354,10 @@ public class moto : MonoBehaviour {
         else if ( m_item_id > 0 )//电脑摩托车
         {
             if ( m_release_time<0 )
+            {
                 release_item();
+                m_release_time = UnityEngine.Random.Range(5,10);
+            }
             m_release_time -= (Time.deltaTime);
         }
         if ( auto == true )
@@ -369,9 +373,9 @@ public class moto : MonoBehaviour {
             m_rotateSpeed = -rot_hudu * 6;
         }
         //加个路面碰撞回转
-        if ( pos_15.z<m_min_collide_dis || pos_15_n.z<m_min_collide_dis )
+        if ( dis_15<m_min_collide_dis || dis_15_n<m_min_collide_dis )
         {
-            m_moto_angle.z += (pos_15.z - pos_15_n.z)*0.1f;
+            m_moto_angle.z += (dis_15 - dis_15_n)*0.1f;
         }
         //倾斜转向
         if ( m_moto_angle.z != m_rotateSpeed )
@@ -477,7 +481,7 @@ public class moto : MonoBehaviour {
             speed *= hit_distance/30;
         }
         //加减速
-        if (m_collisionFlags == CollisionFlags.CollidedSides)
+        if ((m_collisionFlags & CollisionFlags.CollidedSides) != 0)
         {
             if(m_speed>2) 
             {

@@ -1205,7 +1205,7 @@ public class moto_show : MonoBehaviour
         update_mass();
 
         int level = (int)sys.app.m_moto[sys.app.m_select_moto];
-        level--;
+        if (level > 0) level--;
         float speed_value = (m_moto_speed + m_moto_speed * 0.05f * level) / m_max_speed;
         float force_value = (m_moto_force + m_moto_force * 0.05f * level) / m_max_force;
         float controllability_value = (m_moto_controllability + m_moto_controllability * 0.05f * level) / m_max_controllability;

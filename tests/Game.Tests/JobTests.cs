@@ -364,7 +364,7 @@ public class JobTests
             item = npc.m_item_id;
             Frames(1);
         }
-        Assert.True(npc.m_release_time < 0 && Used(npc, item));
+        Assert.True(npc.m_release_time > 4 && Used(npc, item));
 
         item_trigger pickup = (item_trigger)Object.FindObjectOfType(typeof(item_trigger));
         Bike(0).m_speed = 0;
