@@ -359,9 +359,11 @@ public class JobTests
             npc = Enumerable.Range(1, 5).Select(Bike).FirstOrDefault(b => b.m_item_id > 0);
         }
         int item = 0;
-        for (int i = 0; i < 220 && npc.m_item_id > 0; i++)
+        float time = npc.m_release_time;
+        for (int i = 0; i < 220 && npc.m_release_time <= time; i++)
         {
             item = npc.m_item_id;
+            time = npc.m_release_time;
             Frames(1);
         }
         Assert.True(npc.m_release_time > 4 && Used(npc, item));
