@@ -36,31 +36,31 @@ public class account : MonoBehaviour
 		sys.app.m_score+=sys.app.m_now_gold;
 		// A stored time of zero means the track has no record yet; otherwise a lower time is
 		// better.
-		float cao_time = (float)sys.app.m_top_score[sys.app.m_select_map];
-		m_top_label.text = sys.app.get_time_text_min(cao_time);
-		if(cao_time ==0 || sys.app.m_now_score<cao_time)
+		float old_top_time = (float)sys.app.m_top_score[sys.app.m_select_map];
+		m_top_label.text = sys.app.get_time_text_min(old_top_time);
+		if(old_top_time ==0 || sys.app.m_now_score<old_top_time)
 		{
 			sys.app.m_top_score[sys.app.m_select_map] = sys.app.m_now_score;
 			m_new_top.SetActive(true);
-			string cao_id = "com.quabeza.com.map"+sys.app.m_select_map;
+			string board_id = "com.quabeza.com.map"+sys.app.m_select_map;
 			if (Application.platform == RuntimePlatform.IPhonePlayer)
 			{
 				// The score is sent in hundredths of a second, truncated by the cast, so 83.456 s
 				// reports 8345.
-				sys.app.ReportScore(cao_id,(long)(sys.app.m_now_score*100));
+				sys.app.ReportScore(board_id,(long)(sys.app.m_now_score*100));
 			}
 		}
 		if(sys.app.m_now_gold >0)
 		{
-			string cao_id = "com.quabeza.com.gold";
+			string board_id = "com.quabeza.com.gold";
 			if (Application.platform == RuntimePlatform.IPhonePlayer)
 			{
-				sys.app.ReportScore(cao_id,(long)(sys.app.m_now_gold));
+				sys.app.ReportScore(board_id,sys.app.m_now_gold);
 			}
 		}
 		// The old best time is read before it is overwritten, so a track's first finish leaves the
 		// best-time label blank.
-		if(cao_time == 0)
+		if(old_top_time == 0)
 		{
 			m_top_label.text = "";
 		}
@@ -108,25 +108,25 @@ public class account : MonoBehaviour
 		// The chosen bike is loaded by name as a child of m_pos_tag, with its speedup effect
 		// hidden. The rider is then attached under the bike.
 		s_moto moto = sys.app.m_t_moto[sys.app.m_select_moto] as s_moto;
-						GameObject cao_prefs = Resources.Load("unit/"+moto.m_name) as GameObject;
-						GameObject cao_g = (GameObject)Instantiate(cao_prefs);
-						cao_g.transform.parent = m_pos_tag.transform;
-						cao_g.transform.localPosition = new Vector3(0,0,0);
-						cao_g.transform.localEulerAngles = new Vector3(0,0,0);
-						cao_g.transform.FindChild("speedup").gameObject.SetActive(false);
+						GameObject prefab = Resources.Load("unit/"+moto.m_name) as GameObject;
+						GameObject moto_obj = (GameObject)Instantiate(prefab);
+						moto_obj.transform.parent = m_pos_tag.transform;
+						moto_obj.transform.localPosition = new Vector3(0,0,0);
+						moto_obj.transform.localEulerAngles = new Vector3(0,0,0);
+						moto_obj.transform.FindChild("speedup").gameObject.SetActive(false);
 		
 						s_directer di = sys.app.m_t_directer[sys.app.m_select_dir] as s_directer;
 						
-						cao_prefs = Resources.Load("directer/"+di.m_name) as GameObject;
-						GameObject cao_d = (GameObject)Instantiate(cao_prefs);
-						cao_d.transform.parent = cao_g.transform;
-						cao_d.transform.localPosition = new Vector3(0,0,0);
-						cao_d.transform.localEulerAngles = cao_g.transform.localEulerAngles;
+						prefab = Resources.Load("directer/"+di.m_name) as GameObject;
+						GameObject directer_obj = (GameObject)Instantiate(prefab);
+						directer_obj.transform.parent = moto_obj.transform;
+						directer_obj.transform.localPosition = new Vector3(0,0,0);
+						directer_obj.transform.localEulerAngles = moto_obj.transform.localEulerAngles;
 						
 						// ClampForever holds the rider on the last frame of the bike's pose
 						// animation.
-						cao_d.GetComponent<Animation>().animation[moto.m_anim].wrapMode = WrapMode.ClampForever;
-    					cao_d.GetComponent<Animation>().animation.CrossFade(moto.m_anim);
+						directer_obj.GetComponent<Animation>()[moto.m_anim].wrapMode = WrapMode.ClampForever;
+    					directer_obj.GetComponent<Animation>().CrossFade(moto.m_anim);
 						// Saving last persists the gold, score, best time, stars and unlock made
 						// above together.
 						sys.app.save();
@@ -160,16 +160,16 @@ public class account : MonoBehaviour
 			}
 			else
 			{
-				TextAsset cao_res = Resources.Load("ranking") as TextAsset;
+				TextAsset ranking_res = Resources.Load("ranking") as TextAsset;
 				XmlDocument xdoc = new XmlDocument();
 
-				xdoc.LoadXml( cao_res.text);
+				xdoc.LoadXml( ranking_res.text);
 				XmlElement topM = xdoc.DocumentElement ;
-                XmlNodeList wowList = topM.SelectNodes("ranking");
-				XmlElement wowItem = (XmlElement)wowList[i-1];
-				t_no.GetComponent<UILabel>().text = wowItem.GetAttribute("id");
-				t_name.GetComponent<UILabel>().text = wowItem.GetAttribute("name");
-				t_score.GetComponent<UILabel>().text = wowItem.GetAttribute("score");
+                XmlNodeList rankingList = topM.SelectNodes("ranking");
+				XmlElement rankingItem = (XmlElement)rankingList[i-1];
+				t_no.GetComponent<UILabel>().text = rankingItem.GetAttribute("id");
+				t_name.GetComponent<UILabel>().text = rankingItem.GetAttribute("name");
+				t_score.GetComponent<UILabel>().text = rankingItem.GetAttribute("score");
 			}
 		}
 		}
