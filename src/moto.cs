@@ -186,8 +186,8 @@ public class moto : MonoBehaviour {
         new_obj.transform.parent = m_moto_bady.GetChild(0);
         new_obj.transform.localPosition = new Vector3(0,0,0);
         new_obj.transform.localEulerAngles = m_moto_bady.GetChild(0).localEulerAngles;
-        new_obj.GetComponent<Animation>().animation[anim].wrapMode = WrapMode.ClampForever;
-        new_obj.GetComponent<Animation>().animation.CrossFade(anim);
+        new_obj.GetComponent<Animation>()[anim].wrapMode = WrapMode.ClampForever;
+        new_obj.GetComponent<Animation>().CrossFade(anim);
     }
 
     double PointToAngle(Vector3 AOrigin, Vector3 APoint, float AEccentricity)
@@ -206,7 +206,7 @@ public class moto : MonoBehaviour {
             else
                 return Mathf.PI; 
         }
-        float t = Mathf.Atan((float)(AOrigin.z - APoint.z) / (AOrigin.x - APoint.x) * AEccentricity); 
+        float t = Mathf.Atan((AOrigin.z - APoint.z) / (AOrigin.x - APoint.x) * AEccentricity); 
         if ((APoint.x < AOrigin.x) && (APoint.z > AOrigin.z))
             return (t + (float)Math.PI); 
         if ((APoint.x < AOrigin.x) && (APoint.z < AOrigin.z))
@@ -280,31 +280,30 @@ public class moto : MonoBehaviour {
         float path_angle = (float)PointToAngle ( transform.position, m_target_pos, 1 );
         path_angle = -path_angle/3.14f * 180f + 90f;
         if ( path_angle<0 ) path_angle = 360 + path_angle;
-        Vector3 pos_15 = new Vector3(0,0,0);
-        Vector3 pos_15_n = new Vector3(0,0,0);
-        pos_15.x = Mathf.Sin(0.0174444444f * (path_angle - 90 ));
-        pos_15.z = Mathf.Cos(0.0174444444f * (path_angle - 90 ));
-        pos_15_n.x = Mathf.Sin(0.0174444444f * (path_angle + 90 ));
-        pos_15_n.z = Mathf.Cos(0.0174444444f * (path_angle + 90 ));
+        Vector3 pos_left = new Vector3(0,0,0);
+        Vector3 pos_right = new Vector3(0,0,0);
+        pos_left.x = Mathf.Sin(0.0174444444f * (path_angle - 90 ));
+        pos_left.z = Mathf.Cos(0.0174444444f * (path_angle - 90 ));
+        pos_right.x = Mathf.Sin(0.0174444444f * (path_angle + 90 ));
+        pos_right.z = Mathf.Cos(0.0174444444f * (path_angle + 90 ));
         //摩托车距路的两侧距离
-        float dis_15 = 100, dis_15_n = 100;
-        if (Physics.Raycast (transform.position+new Vector3(0,2,0), pos_15, out hit )==true)
+        float dis_left = 100, dis_right = 100;
+        if (Physics.Raycast (transform.position+new Vector3(0,2,0), pos_left, out hit )==true)
         {
             if ((hit.transform.gameObject.layer == m_road_layer))
             {
-                dis_15 = hit.distance;
+                dis_left = hit.distance;
             }
         }
-        if (Physics.Raycast (transform.position+new Vector3(0,2,0), pos_15_n, out hit )==true)
+        if (Physics.Raycast (transform.position+new Vector3(0,2,0), pos_right, out hit )==true)
         {
             if ((hit.transform.gameObject.layer == m_road_layer))
             {
-                dis_15_n = hit.distance;
+                dis_right = hit.distance;
             }
         }
         float rot_hudu  = path_angle - transform.localEulerAngles.y;
         update_target_pos();
-        bool auto = m_auto;
         //玩家摩托车
         if ( m_auto == false )
         {
@@ -360,7 +359,7 @@ public class moto : MonoBehaviour {
             }
             m_release_time -= (Time.deltaTime);
         }
-        if ( auto == true )
+        if ( m_auto == true )
         {
             if(rot_hudu < -(180)) 
             {
@@ -373,9 +372,9 @@ public class moto : MonoBehaviour {
             m_rotateSpeed = -rot_hudu * 6;
         }
         //加个路面碰撞回转
-        if ( dis_15<m_min_collide_dis || dis_15_n<m_min_collide_dis )
+        if ( dis_left<m_min_collide_dis || dis_right<m_min_collide_dis )
         {
-            m_moto_angle.z += (dis_15 - dis_15_n)*0.1f;
+            m_moto_angle.z += (dis_left - dis_right)*0.1f;
         }
         //倾斜转向
         if ( m_moto_angle.z != m_rotateSpeed )
@@ -451,7 +450,7 @@ public class moto : MonoBehaviour {
 			    m_up_speed_effect.gameObject.SetActive(false);
             if ( m_add_cam_z<m_add_speed_time )
             {
-                m_add_cam_z = m_add_cam_z+=(Time.deltaTime*5);
+                m_add_cam_z+=(Time.deltaTime*5);
             }
         }else
         {
