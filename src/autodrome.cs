@@ -197,13 +197,13 @@ public class autodrome : MonoBehaviour {
 		while(true){
 			point_id++;
 			
-			string user_name;
+			string point_name;
 			if(point_id < 10){
-				user_name = t_map.m_point + "0" + point_id;
+				point_name = t_map.m_point + "0" + point_id;
 			}else{
-				user_name = t_map.m_point + point_id;
+				point_name = t_map.m_point + point_id;
 			}
-			GameObject Point_unit = GameObject.Find(user_name);
+			GameObject Point_unit = GameObject.Find(point_name);
 			if(Point_unit != null){
 				m_points.Add(Point_unit);
 			}else{
@@ -218,9 +218,9 @@ public class autodrome : MonoBehaviour {
 		//player
 		point_id = 0;
 		
-		ArrayList NPC_Names = new ArrayList();
-		ArrayList NPC_Names2 = new ArrayList();
-		ArrayList NPC_Still = new ArrayList();
+		ArrayList NPC_Motos = new ArrayList();
+		ArrayList NPC_Directers = new ArrayList();
+		ArrayList NPC_Slots = new ArrayList();
 		ArrayList NPC_Speed = new ArrayList();
 		
 		//网络NPC属性设置
@@ -246,13 +246,13 @@ public class autodrome : MonoBehaviour {
 		{
 			for (int i = 0; i < 6; i++)
 			{
-				NPC_Still.Add(i);
+				NPC_Slots.Add(i);
 			}
 			for (int i = 1; i < 6; i++)
 			{
 				for (int j = 0; j < 1000/i; j++)
 				{
-					NPC_Names2.Add(i-1);
+					NPC_Directers.Add(i-1);
 				}
 			}
 			int network_npc_level = 0;
@@ -274,12 +274,12 @@ public class autodrome : MonoBehaviour {
 				{
 					if (i == 4)
 					{
-						NPC_Names.Add(4);
-						NPC_Names.Add(7);
+						NPC_Motos.Add(4);
+						NPC_Motos.Add(7);
 					}
 					else
 					{
-						NPC_Names.Add(i);
+						NPC_Motos.Add(i);
 					}
 				}
 			}
@@ -292,11 +292,11 @@ public class autodrome : MonoBehaviour {
 			GameObject moto_create = GameObject.Find(t_map.m_swa + point_id);
 			if (sys.app.m_network > 0)
 			{
-				if (NPC_Still.Count > 0)
+				if (NPC_Slots.Count > 0)
 				{
-					int random_still_id = UnityEngine.Random.Range(0,NPC_Still.Count);
-					moto_create = GameObject.Find(t_map.m_swa + (int)NPC_Still[random_still_id]); 
-					NPC_Still.RemoveAt(random_still_id);
+					int random_slot_id = UnityEngine.Random.Range(0,NPC_Slots.Count);
+					moto_create = GameObject.Find(t_map.m_swa + (int)NPC_Slots[random_slot_id]); 
+					NPC_Slots.RemoveAt(random_slot_id);
 				}
 			}
 			int moto_id = 0;
@@ -359,20 +359,20 @@ public class autodrome : MonoBehaviour {
 				}
 				else
 				{
-					int NPC_nameid = 0;
-					int NPC_still = 0;
-					int random = UnityEngine.Random.Range(0,NPC_Names.Count);
-					int random2 = UnityEngine.Random.Range(0,NPC_Names2.Count);
-					NPC_nameid = (int)NPC_Names[random];
-					NPC_still = (int)NPC_Names2[random2];
-					NPC_Names.RemoveAt(random);
-					NPC_Names2.RemoveAt(random2);
-					t_moto = sys.app.m_t_moto[NPC_nameid] as s_moto;
+					int NPC_moto_id = 0;
+					int NPC_directer_id = 0;
+					int random = UnityEngine.Random.Range(0,NPC_Motos.Count);
+					int random2 = UnityEngine.Random.Range(0,NPC_Directers.Count);
+					NPC_moto_id = (int)NPC_Motos[random];
+					NPC_directer_id = (int)NPC_Directers[random2];
+					NPC_Motos.RemoveAt(random);
+					NPC_Directers.RemoveAt(random2);
+					t_moto = sys.app.m_t_moto[NPC_moto_id] as s_moto;
 					moto_obj.GetComponent<moto>().m_max_speed = t_moto.m_speed;
 					moto_obj.GetComponent<moto>().m_controllability = t_moto.m_controllability;
 					moto_obj.GetComponent<moto>().m_force = t_moto.m_farce;
 					moto_obj.GetComponent<moto>().set_moto(t_moto.m_name);
-					moto_obj.GetComponent<moto>().set_directer(NPC_still,t_moto.m_anim);
+					moto_obj.GetComponent<moto>().set_directer(NPC_directer_id,t_moto.m_anim);
 					if (point_id > 0)
 					{
 						GameObject res_name = Resources.Load("ui/player_name") as GameObject;
@@ -393,13 +393,13 @@ public class autodrome : MonoBehaviour {
 		while(true){
 			point_id++;
 			
-			string user_name;
+			string point_name;
 			if(point_id < 10){
-				user_name = t_map.m_point + "0" + point_id;
+				point_name = t_map.m_point + "0" + point_id;
 			}else{
-				user_name = t_map.m_point + point_id;
+				point_name = t_map.m_point + point_id;
 			}
-			GameObject Point_unit = GameObject.Find(user_name);
+			GameObject Point_unit = GameObject.Find(point_name);
 			if(Point_unit != null){
 				Point_unit.renderer.enabled = false;
 				items.Add(Point_unit);
@@ -428,24 +428,19 @@ public class autodrome : MonoBehaviour {
 			}
 			//生成5个道具
 			//设置坐标
-			Vector3 add_1 = new Vector3(-5,0,-5);
-			add_item(add_1,item_res,Point_unit);
+			add_item(new Vector3(-5,0,-5),item_res,Point_unit);
 			Debug.Log("道具创建" + item_id);
 
-			Vector3 add_2 = new Vector3(-2.5f,0,-2.5f);
-			add_item(add_2,item_res,Point_unit);
+			add_item(new Vector3(-2.5f,0,-2.5f),item_res,Point_unit);
 			Debug.Log("道具创建" + item_id);
 
-			Vector3 add_3 = new Vector3(0,0,0);
-			add_item(add_3,item_res,Point_unit);
+			add_item(new Vector3(0,0,0),item_res,Point_unit);
 			Debug.Log("道具创建" + item_id);
 
-			Vector3 add_4 = new Vector3(2.5f,0,2.5f);
-			add_item(add_4,item_res,Point_unit);
+			add_item(new Vector3(2.5f,0,2.5f),item_res,Point_unit);
 			Debug.Log("道具创建" + item_id);
 
-			Vector3 add_5 = new Vector3(5,0,5);
-			add_item(add_5,item_res,Point_unit);
+			add_item(new Vector3(5,0,5),item_res,Point_unit);
 			Debug.Log("道具创建" + item_id);
 			items.Remove(Point_unit);
 		}
@@ -516,8 +511,8 @@ public class autodrome : MonoBehaviour {
 	public void restart_game(){
 		sys.app.play_mus();
 		m_buy_bomb.gameObject.SetActive(true);
-		m_buy_missile.gameObject.SetActive(true);;
-		m_buy_upspeed.gameObject.SetActive(true);;
+		m_buy_missile.gameObject.SetActive(true);
+		m_buy_upspeed.gameObject.SetActive(true);
 		//把所有数据设置
 		//时间设置0
 		m_time_label.text = sys.app.get_time_text_min(0);
@@ -673,7 +668,7 @@ public class autodrome : MonoBehaviour {
 			moto_player.GetComponent<moto>().m_auto = true;
 			m_end_time = 2;
 			s_map t_map = sys.app.m_t_map[sys.app.m_select_map] as s_map; 
-			float reward_m = (float)t_map.m_reward / (float)m_ranking;
+			float reward_m = (float)t_map.m_reward / m_ranking;
 			if(m_ranking > 3)reward_m = 0;
 			if(sys.app.m_network > 0 && m_ranking <= 3){
 				string net_reward = "net_reward_" + sys.app.m_network+"_"+m_ranking;
