@@ -165,8 +165,8 @@ public class moto_show : MonoBehaviour
         }
         for (int i = 0; i < 3; i++)
         {
-            GameObject map = GameObject.Find("net_" + i);
-            m_nets.Add(map);
+            GameObject net = GameObject.Find("net_" + i);
+            m_nets.Add(net);
         }
 
         m_select_moto.SetActive(true);
@@ -764,18 +764,18 @@ public class moto_show : MonoBehaviour
                 }
                 sys.app.m_dir[sys.app.m_select_dir] = unlock;
             }
-            s_directer m_moto_t = sys.app.m_t_directer[m_dir_id] as s_directer;
-            m_dir_name.text = m_moto_t.m_show_name;        //摩托车名称
+            s_directer directer_t = sys.app.m_t_directer[m_dir_id] as s_directer;
+            m_dir_name.text = directer_t.m_show_name;        //摩托车名称
             m_dir_gold.gameObject.SetActive(true);
-            if (m_moto_t.m_rmb > 0)
+            if (directer_t.m_rmb > 0)
             {
                 //显示价格
-                m_dir_gold.text = "＄" + m_moto_t.m_rmb.ToString();        //摩托车价格
+                m_dir_gold.text = "＄" + directer_t.m_rmb.ToString();        //摩托车价格
             }
-            else if (m_moto_t.m_gold > 0)
+            else if (directer_t.m_gold > 0)
             {
                 //显示文字
-                m_dir_gold.text = m_moto_t.m_gold.ToString() + "coins";        //摩托车价格
+                m_dir_gold.text = directer_t.m_gold.ToString() + "coins";        //摩托车价格
             }
             else
             {
@@ -798,9 +798,9 @@ public class moto_show : MonoBehaviour
             m_jiqiao.fillAmount = 0;//加速技巧
             m_pinhen.fillAmount = 0;//平衡能力
 
-            m_dir_tili = m_moto_t.m_tili;//体力恢复
-            m_dir_jiqiao = m_moto_t.m_jiqiao;//加速技巧
-            m_dir_pinheng = m_moto_t.m_pinghen;//平衡能力
+            m_dir_tili = directer_t.m_tili;//体力恢复
+            m_dir_jiqiao = directer_t.m_jiqiao;//加速技巧
+            m_dir_pinheng = directer_t.m_pinghen;//平衡能力
             for (int i = 0; i < m_dirs.Count; i++)
             {
                 if (i == m_dir_id)
@@ -826,20 +826,20 @@ public class moto_show : MonoBehaviour
     {
         if (sys.app.m_network != m_net_id)
         {
-            m_net_id = (int)sys.app.m_network;
+            m_net_id = sys.app.m_network;
             for (int i = 0; i < m_nets.Count; i++)
             {
-                GameObject gameObject = m_nets[i] as GameObject;
+                GameObject net = m_nets[i] as GameObject;
                 if (m_net_id == i + 1)
                 {
-                    gameObject.GetComponent<UIPanel>().alpha = 1;
-                    gameObject.transform.localScale = new Vector3(1, 1, 1);
+                    net.GetComponent<UIPanel>().alpha = 1;
+                    net.transform.localScale = new Vector3(1, 1, 1);
                 }
                 else
                 {
-                    gameObject.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+                    net.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
 
-                    gameObject.GetComponent<UIPanel>().alpha = 0.6f;
+                    net.GetComponent<UIPanel>().alpha = 0.6f;
                 }
             }
         }
@@ -848,33 +848,33 @@ public class moto_show : MonoBehaviour
     {
         if (sys.app.m_select_map != m_map_id)
         {
-            m_map_id = (int)sys.app.m_select_map;
+            m_map_id = sys.app.m_select_map;
             for (int i = 0; i < m_maps.Count; i++)
             {
-                GameObject gameObject = m_maps[i] as GameObject;
+                GameObject map_obj = m_maps[i] as GameObject;
                 float fillAmount = (int)sys.app.m_top_star[i];
-                gameObject.transform.FindChild("star").gameObject.GetComponent<UISprite>().fillAmount = fillAmount / 3f;
-                if (m_map_id == (int)i)
+                map_obj.transform.FindChild("star").gameObject.GetComponent<UISprite>().fillAmount = fillAmount / 3f;
+                if (m_map_id == i)
                 {
                     Vector3 v = new Vector3(-m_map_id * 280, 0, 0);
-                    gameObject.transform.parent.parent.GetComponent<SpringPanel>().target = v;
-                    gameObject.GetComponent<UIPanel>().alpha = 1;
-                    gameObject.transform.localScale = new Vector3(1, 1, 1);
+                    map_obj.transform.parent.parent.GetComponent<SpringPanel>().target = v;
+                    map_obj.GetComponent<UIPanel>().alpha = 1;
+                    map_obj.transform.localScale = new Vector3(1, 1, 1);
                 }
                 else
                 {
-                    gameObject.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+                    map_obj.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
 
-                    gameObject.GetComponent<UIPanel>().alpha = 0.6f;
+                    map_obj.GetComponent<UIPanel>().alpha = 0.6f;
                 }
 
                 if ((int)sys.app.m_autodrome[i] > 0)
                 {
-                    gameObject.transform.Find("lock").gameObject.SetActive(false);
+                    map_obj.transform.Find("lock").gameObject.SetActive(false);
                 }
                 else
                 {
-                    gameObject.transform.Find("lock").gameObject.SetActive(true);
+                    map_obj.transform.Find("lock").gameObject.SetActive(true);
                 }
             }
 
@@ -885,16 +885,16 @@ public class moto_show : MonoBehaviour
             time_label = GameObject.Find("map_reward_0");
             time_label.GetComponent<UILabel>().text = map.m_reward.ToString();
             time_label = GameObject.Find("map_reward_1");
-            time_label.GetComponent<UILabel>().text = ((int)(map.m_reward / 2)).ToString();
+            time_label.GetComponent<UILabel>().text = (map.m_reward / 2).ToString();
             time_label = GameObject.Find("map_reward_2");
-            time_label.GetComponent<UILabel>().text = ((int)(map.m_reward / 3)).ToString();
+            time_label.GetComponent<UILabel>().text = (map.m_reward / 3).ToString();
         }
         else
         {
             if (Input.touchCount > 0)
             {
-                GameObject gameObject = m_maps[0] as GameObject;
-                sys.app.m_select_map = (int)((Mathf.Abs(gameObject.transform.parent.parent.transform.localPosition.x-140)) / 280f);
+                GameObject map_obj = m_maps[0] as GameObject;
+                sys.app.m_select_map = (int)((Mathf.Abs(map_obj.transform.parent.parent.transform.localPosition.x-140)) / 280f);
             }
         }
     }
@@ -1129,7 +1129,7 @@ public class moto_show : MonoBehaviour
         if (m_select_dir.gameObject.activeSelf)
         {
             update_directer();
-            if ((int)sys.app.m_dir[(int)sys.app.m_select_dir] > 0)
+            if ((int)sys.app.m_dir[sys.app.m_select_dir] > 0)
             {
                 if (m_buy_button.gameObject.activeSelf)
                 {
@@ -1160,7 +1160,7 @@ public class moto_show : MonoBehaviour
         else if (m_select_moto.gameObject.activeSelf)
         {
             update_moto();
-            if ((int)sys.app.m_moto[(int)sys.app.m_select_moto] > 0)
+            if ((int)sys.app.m_moto[sys.app.m_select_moto] > 0)
             {
                 if (m_buy_button.gameObject.activeSelf)
                 {
@@ -1199,7 +1199,7 @@ public class moto_show : MonoBehaviour
 
         if (m_gold != sys.app.m_gold)
         {
-            m_gold = (int)sys.app.m_gold;
+            m_gold = sys.app.m_gold;
             m_gold_label.text = m_gold.ToString();
         }
         update_mass();
@@ -1262,16 +1262,16 @@ public class moto_show : MonoBehaviour
         }
         if (v2.x != 0)
         {
-            Vector3 m_v = m_moto_show.transform.localEulerAngles;
-            m_v.y -= v2.x;
-            m_moto_show.transform.localEulerAngles = m_v;
+            Vector3 angles = m_moto_show.transform.localEulerAngles;
+            angles.y -= v2.x;
+            m_moto_show.transform.localEulerAngles = angles;
         }
         else
         {
 
-            Vector3 m_v = m_moto_show.transform.localEulerAngles;
-            m_v.y -= Time.deltaTime * 10;
-            m_moto_show.transform.localEulerAngles = m_v;
+            Vector3 angles = m_moto_show.transform.localEulerAngles;
+            angles.y -= Time.deltaTime * 10;
+            m_moto_show.transform.localEulerAngles = angles;
         }
     }
 
