@@ -334,7 +334,7 @@ public class autodrome : MonoBehaviour {
 				moto_obj.GetComponent<moto>().m_auto = false;
 				moto_obj.GetComponent<moto>().m_max_speed = t_moto.m_speed + (t_moto.m_speed * 0.05f * upspeed);
 				moto_obj.GetComponent<moto>().m_controllability = t_moto.m_controllability + (t_moto.m_controllability * 0.05f * upspeed);
-				moto_obj.GetComponent<moto>().m_force = t_moto.m_farce + (t_moto.m_farce * 0.05f * upspeed);
+				moto_obj.GetComponent<moto>().m_force = t_moto.m_force + (t_moto.m_force * 0.05f * upspeed);
 				moto_obj.GetComponent<moto>().m_camera = m_cam;
 				moto_obj.GetComponent<moto>().set_moto(t_moto.m_name);
 				moto_obj.GetComponent<moto>().set_directer(sys.app.m_select_dir,t_moto.m_anim);
@@ -354,7 +354,7 @@ public class autodrome : MonoBehaviour {
 					float speed = (float)NPC_Speed[random];
 					moto_obj.GetComponent<moto>().m_controllability = t_moto.m_controllability * speed;
 					moto_obj.GetComponent<moto>().m_max_speed = t_moto.m_speed * speed;
-					moto_obj.GetComponent<moto>().m_force = t_moto.m_farce * speed;
+					moto_obj.GetComponent<moto>().m_force = t_moto.m_force * speed;
 					NPC_Speed.RemoveAt(random);
 				}
 				else
@@ -370,7 +370,7 @@ public class autodrome : MonoBehaviour {
 					t_moto = sys.app.m_t_moto[NPC_moto_id] as s_moto;
 					moto_obj.GetComponent<moto>().m_max_speed = t_moto.m_speed;
 					moto_obj.GetComponent<moto>().m_controllability = t_moto.m_controllability;
-					moto_obj.GetComponent<moto>().m_force = t_moto.m_farce;
+					moto_obj.GetComponent<moto>().m_force = t_moto.m_force;
 					moto_obj.GetComponent<moto>().set_moto(t_moto.m_name);
 					moto_obj.GetComponent<moto>().set_directer(NPC_directer_id,t_moto.m_anim);
 					if (point_id > 0)

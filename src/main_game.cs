@@ -72,7 +72,7 @@ public class main_game : MonoBehaviour
             moto.m_gold = int.Parse(e.GetAttribute("gold"));
             moto.m_rmb = parse(e.GetAttribute("rmb"));
             moto.m_speed = parse(e.GetAttribute("speed"));
-            moto.m_farce = parse(e.GetAttribute("farce"));
+            moto.m_force = parse(e.GetAttribute("force"));
             moto.m_controllability = parse(e.GetAttribute("controllability"));
             m_t_moto.Add(moto);
             m_moto.Add(m_moto.Count == 0 ? 1 : 0);

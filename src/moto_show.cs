@@ -715,7 +715,7 @@ public class moto_show : MonoBehaviour
 
             m_moto_speed = m_moto_t.m_speed;        //速度
             m_moto_controllability = m_moto_t.m_controllability; //操控
-            m_moto_force = m_moto_t.m_farce; //动力
+            m_moto_force = m_moto_t.m_force; //动力
             m_speed.fillAmount = 0; //速度
             m_force.fillAmount = 0; //动力
             m_controllability.fillAmount = 0; //操控

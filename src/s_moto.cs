@@ -7,6 +7,6 @@ public class s_moto
     public int m_gold;                  //金币价格
     public float m_rmb;                 //人民币价格
     public float m_speed;               //速度
-    public float m_farce;               //动力
+    public float m_force;               //动力
     public float m_controllability;     //操控
 }
