@@ -3,37 +3,37 @@ using UnityEngine;
 public class ShowYellowBtn : MonoBehaviour {
 
     private UISprite sp;
-    private float l_a;
-    private bool add_plus;
+    private float alpha;
+    private bool fading_out;
 	// Use this for initialization
 	void Start () {
         sp = transform.GetComponent<UISprite>();
-        l_a = sp.alpha;
-        add_plus = l_a > 0.5f;
+        alpha = sp.alpha;
+        fading_out = alpha > 0.5f;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-        if (add_plus)
+        if (fading_out)
         {
-            l_a -= Time.deltaTime;
-            if (l_a < 0)
+            alpha -= Time.deltaTime;
+            if (alpha < 0)
             {
-                l_a = 0;
-                add_plus = false;
+                alpha = 0;
+                fading_out = false;
             }
-            sp.alpha = l_a;
+            sp.alpha = alpha;
             
         }
         else
         {
-            l_a+=Time.deltaTime;
-            if (l_a > 1)
+            alpha+=Time.deltaTime;
+            if (alpha > 1)
             {
-                l_a = 1;
-                add_plus = true;
+                alpha = 1;
+                fading_out = true;
             }
-            sp.alpha = l_a;
+            sp.alpha = alpha;
         }
 	}
 }

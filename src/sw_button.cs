@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class sw_button : MonoBehaviour {
 
-    private enum sw_tpye{sw_sound,sw_controller};
+    private enum sw_type{sw_sound,sw_controller};
     public string m_on;
     public string m_off;
     public bool m_switch;

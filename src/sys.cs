@@ -16,14 +16,14 @@ public class sys : MonoBehaviour{
     }
 
     
-    static moto_show _instance1;
+    static moto_show _motoshow;
     public static moto_show motoshow{
         get{
-            if (_instance1 == null)
+            if (_motoshow == null)
             {
-                _instance1 = FindObjectOfType(typeof(moto_show)) as moto_show;
+                _motoshow = FindObjectOfType(typeof(moto_show)) as moto_show;
             }
-            return _instance1;
+            return _motoshow;
         }
     }
 }
