@@ -1,4 +1,4 @@
-// One test a job (J1-J23 of shared/DESIGN.md), through the scripts as the host joins them.
+// One test a job, through the scripts as the host joins them.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,7 +7,7 @@ using static Play;
 public class JobTests
 {
     [Fact]
-    public void J01_start_opens_login_with_the_game_loaded_and_escape_quits()
+    public void start_opens_login_with_the_game_loaded_and_escape_quits()
     {
         Start();
         Frames(2);
@@ -22,7 +22,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J02_selecting_a_bike_shows_it_and_bike_6_unlocks_with_all_others()
+    public void selecting_a_bike_shows_it_and_bike_6_unlocks_with_all_others()
     {
         Garage();
         Click("select_moto_1", "select_click");
@@ -50,7 +50,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J03_buying_a_bike_takes_coins_or_asks_for_more_or_payment()
+    public void buying_a_bike_takes_coins_or_asks_for_more_or_payment()
     {
         Garage();
         Click("select_moto_1", "select_click");
@@ -78,7 +78,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J04_level_up_costs_a_fifth_of_the_price_up_to_the_limit()
+    public void level_up_costs_a_fifth_of_the_price_up_to_the_limit()
     {
         Garage();
         Click("moto_show", "show_uplevel");
@@ -100,7 +100,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J05_riders_show_their_skills_sell_for_coins_and_rider_6_unlocks_with_all_others()
+    public void riders_show_their_skills_sell_for_coins_and_rider_6_unlocks_with_all_others()
     {
         Garage();
         Click("moto_show", "show_directer");
@@ -122,7 +122,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J06_tracks_show_stars_locks_best_time_and_rewards()
+    public void tracks_show_stars_locks_best_time_and_rewards()
     {
         Start();
         App.m_top_star[0] = 2;
@@ -146,7 +146,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J07_start_game_checks_fuel_and_locks_then_loads_the_track_with_owned_bike_and_rider()
+    public void start_game_checks_fuel_and_locks_then_loads_the_track_with_owned_bike_and_rider()
     {
         Garage();
         App.m_mass = 0;
@@ -170,7 +170,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J08_fuel_counts_down_refills_every_300_s_and_sells_by_payment()
+    public void fuel_counts_down_refills_every_300_s_and_sells_by_payment()
     {
         Garage();
         App.m_mass = 5;
@@ -197,7 +197,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J09_online_race_costs_coins_names_opponents_and_races_them()
+    public void online_race_costs_coins_names_opponents_and_races_them()
     {
         Garage();
         Click("moto_show", "show_net");
@@ -218,7 +218,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_offers_go_to_payment_after_their_dialog_and_the_review_pays_once()
+    public void offers_go_to_payment_after_their_dialog_and_the_review_pays_once()
     {
         Start();
         App.m_review_num = 3;
@@ -241,7 +241,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_shop_items_wait_for_payment_and_the_free_button_shows_the_gift_ad()
+    public void shop_items_wait_for_payment_and_the_free_button_shows_the_gift_ad()
     {
         Garage();
         Click("moto_show", "show_shop");
@@ -261,7 +261,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_player_name_is_edited_in_the_login_panel_saved_and_shown()
+    public void player_name_is_edited_in_the_login_panel_saved_and_shown()
     {
         Garage();
         Click("moto_show", "show_login");
@@ -276,7 +276,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_switches_toggle_sound_controller_and_view_and_are_saved()
+    public void switches_toggle_sound_controller_and_view_and_are_saved()
     {
         Garage();
         Click("sw_sound", "OnClick");
@@ -292,7 +292,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_race_sets_up_bikes_riders_stats_pickups_and_counts_down()
+    public void race_sets_up_bikes_riders_stats_pickups_and_counts_down()
     {
         Start();
         App.m_moto[0] = 3;
@@ -315,7 +315,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_driving_shows_gauge_lap_time_ranking_and_steers_by_tilt_or_buttons()
+    public void driving_shows_gauge_lap_time_ranking_and_steers_by_tilt_or_buttons()
     {
         Race();
         Frames(120);
@@ -349,7 +349,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_items_are_picked_up_or_come_from_stock_and_stop_the_bikes_they_hit()
+    public void items_are_picked_up_or_come_from_stock_and_stop_the_bikes_they_hit()
     {
         Race();
         moto npc = null;
@@ -398,7 +398,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J17_pause_resume_restart_menu_and_sound()
+    public void pause_resume_restart_menu_and_sound()
     {
         Race();
         Frames(160);
@@ -425,7 +425,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J18_the_last_lap_is_announced_and_the_race_ends_with_a_reward_by_place()
+    public void the_last_lap_is_announced_and_the_race_ends_with_a_reward_by_place()
     {
         Race();
         bool last = false;
@@ -442,7 +442,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J19_results_show_and_save_place_coins_time_stars_and_unlock_the_next_track()
+    public void results_show_and_save_place_coins_time_stars_and_unlock_the_next_track()
     {
         Race(RuntimePlatform.IPhonePlayer);
         Frames(80);
@@ -462,7 +462,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J20_ranking_list_shows_ten_rows_and_the_player()
+    public void ranking_list_shows_ten_rows_and_the_player()
     {
         Start();
         App.m_score = 12000;
@@ -486,7 +486,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J21_results_buttons()
+    public void results_buttons()
     {
         Start();
         App.m_now_ranking = 2;
@@ -530,7 +530,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J22_payment_results_reach_the_handle_object()
+    public void payment_results_reach_the_handle_object()
     {
         Start();
         Frames(1);
@@ -544,7 +544,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J23_widgets_blink_shake_hide_follow_and_name()
+    public void widgets_blink_shake_hide_follow_and_name()
     {
         Race();
         Frames(2);
