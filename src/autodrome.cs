@@ -130,7 +130,7 @@ public class autodrome : MonoBehaviour {
 		update_item();
 	}
 
-	void updata_config(){
+	void update_config(){
 		if(sys.app.m_controller == 1){
 			if(!m_left_button.gameObject.activeSelf){
 				m_left_button.gameObject.SetActive(true);
@@ -163,7 +163,7 @@ public class autodrome : MonoBehaviour {
 	public void controller_game(){
 		if(sys.app.m_controller > 0)sys.app.m_controller = 0;
 		else sys.app.m_controller = 1;
-		updata_config();
+		update_config();
 	}
 
 	void restart_autodrome(){
@@ -171,7 +171,7 @@ public class autodrome : MonoBehaviour {
 		sys.app.play_mus();
 		update_item();
 		sound_show();
-		updata_config();
+		update_config();
 		m_restart_autodrome = true;
 		m_back_panel.enabled = true;
 		for(int i = 0;i < 3;i ++){
@@ -463,10 +463,10 @@ public class autodrome : MonoBehaviour {
 		GameObject moto = m_motos[0] as GameObject;
 		moto.GetComponent<moto>().release_item();
 		moto.GetComponent<moto>().m_item_id = 0;
-		updata_item_icon();
+		update_item_icon();
 	}
 
-	void updata_item_icon(){
+	void update_item_icon(){
 		GameObject moto = m_motos[0] as GameObject;
 		if(moto.GetComponent<moto>().m_item_id == 0){
 			m_release_missile.SetActive(false);
@@ -551,7 +551,7 @@ public class autodrome : MonoBehaviour {
 			Vector3 go = new Vector3(moto.transform.position.x/m_minmap_size,moto.transform.position.z / m_minmap_size,0);
 			point_unit.transform.localPosition = go;
 		}
-		updata_item_icon();
+		update_item_icon();
 	}
 
 	void Update () {
@@ -580,8 +580,8 @@ public class autodrome : MonoBehaviour {
 		}
 		if(pause_panel.gameObject.activeSelf == true || m_item_shop.gameObject.activeSelf == true || AddCoin_OBJ.gameObject.activeSelf == true)return;
 		restart_autodrome();
-		updata_item_icon();
-		updata_config();
+		update_item_icon();
+		update_config();
 		if(Application.platform == RuntimePlatform.Android) {  
 			if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Menu))  
 			{//按下系统返回键或菜单键时
